@@ -45,6 +45,10 @@ namespace BelriLor
 		[XmlElement("Samples")]
 		public int Samples { get { return samples; } set { if (value > 0 && samples != value) { samples = value; NotifyPropertyChanged("Samples"); } } }
 
+		public McmcData()
+		{
+		}
+
 		/// <summary>
 		/// Assigns the fields directly, skipping the positive-value checks and notifications that
 		/// the setters perform.

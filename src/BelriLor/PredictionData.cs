@@ -17,7 +17,7 @@ namespace BelriLor
         /// Defaults to thinning 1, burn-in 500 and 1000 steps; a document without an Mcmc element
         /// keeps these.
         /// </summary>
-        private McmcData mcmc = new McmcData(1, 500, 1000);
+        private PredictionMcmcData mcmc = new PredictionMcmcData(1, 500, 1000);
 
         public PredictionData() { }
 
@@ -33,7 +33,7 @@ namespace BelriLor
             set { output = value; }
         }
 
-        public McmcData Mcmc
+        public PredictionMcmcData Mcmc
         {
             get { return mcmc; }
             set { mcmc = value; }

@@ -4,7 +4,7 @@ using RandomGeneratorData;
 
 namespace BelriLor
 {
-    public class McmcData
+    public class PredictionMcmcData
     {
         private bool randomizeSeed;
         private int seed1;
@@ -14,7 +14,7 @@ namespace BelriLor
         private int burnin;
         private int steps;
 
-        public McmcData()
+        public PredictionMcmcData()
         {
             thinning = 0;
             burnin = 0;
@@ -22,7 +22,7 @@ namespace BelriLor
             InitializeSeedData();
         }
 
-        public McmcData(int thinning, int burnin, int steps)
+        public PredictionMcmcData(int thinning, int burnin, int steps)
         {
             this.thinning = thinning;
             this.burnin = burnin;

@@ -28,8 +28,8 @@ namespace RandomGeneratorData
 
             public Vector()
             {
-                // Default fixed seed pair {1, 1}; McmcData reads its initial seed1 and seed2 from
-                // here.
+                // Default fixed seed pair {1, 1}; PredictionMcmcData reads its initial seed1 and
+                // seed2 from here.
                 seed = new int[] { 1, 1 };
             }
 

@@ -37,7 +37,7 @@ namespace BelriLor
         private void InitializeSeedData()
         {
             seed = new SeedData.Vector();
-            randomizeSeed = (seed.GetType() == typeof(SeedData.Randomize)) ? true : false;
+            randomizeSeed = seed.GetType() == typeof(SeedData.Randomize);
 
             SeedData.Vector vectorSeed = new SeedData.Vector();
 
